@@ -14,7 +14,7 @@ public static class Mime {
         UInt32 cbSize,
         [MarshalAs(UnmanagedType.LPStr)] String pwzMimeProposed,
         UInt32 dwMimeFlags,
-        out UInt32 ppwzMimeOut,
+        out IntPtr ppwzMimeOut,
         UInt32 dwReserverd
     );
 
@@ -42,7 +42,7 @@ public static class Mime {
         int iCnt;
 
         try {
-            // At most 256 bytes are read. With a shorter stream the rest of the buffer stays zero.
+            // At most 256 bytes are read, and only those are sniffed.
             if (stream.Length >= 256) {
                 iCnt = stream.Read(bBuffer, 0, 256);
             } else {
@@ -56,10 +56,9 @@ public static class Mime {
         }
 
         try {
-            UInt32 iMime;
-            FindMimeFromData(0, null, bBuffer, 256, null, 0, out iMime, 0);
+            IntPtr mimePtr;
+            FindMimeFromData(0, null, bBuffer, (UInt32)iCnt, null, 0, out mimePtr, 0);
 
-            IntPtr mimePtr = new IntPtr(iMime);
             String sMime = Marshal.PtrToStringUni(mimePtr);
             // The call allocates the result string itself, so it is copied into a managed string
             // before this frees it.
