@@ -22,13 +22,15 @@ public static class Mime {
     public static String Get(String sExtension) {
         String sExt = sExtension.ToLower();
         RegistryKey regKey = Registry.ClassesRoot.OpenSubKey(@"MIME\Database\Content Type");
-        foreach (String sName in regKey.GetSubKeyNames()) {
-            RegistryKey key = regKey.OpenSubKey(sName);
-            // A subkey with no Extension value yields null and never matches.
-            if (sExt.Equals(key.GetValue("Extension"))) { return sName; }
-        }
+        using (regKey)
+            foreach (String sName in regKey.GetSubKeyNames()) {
+                RegistryKey key = regKey.OpenSubKey(sName);
+                using (key)
+                    // A subkey with no Extension value yields null and never matches.
+                    if (sExt.Equals(key.GetValue("Extension"))) { return sName; }
+            }
         // These fallbacks apply only when no registry entry matched.
-        switch (sExtension) {
+        switch (sExt) {
         case "rss": return "application/rss+xml";
         case "xml": return "application/xml";
         case "html": return "text/html";
@@ -57,7 +59,7 @@ public static class Mime {
 
         try {
             IntPtr mimePtr;
-            FindMimeFromData(0, null, bBuffer, (UInt32)iCnt, null, 0, out mimePtr, 0);
+            if (FindMimeFromData(0, null, bBuffer, (UInt32)iCnt, null, 0, out mimePtr, 0) != 0) { return "unknown/unknown"; }
 
             String sMime = Marshal.PtrToStringUni(mimePtr);
             // The call allocates the result string itself, so it is copied into a managed string

@@ -9,7 +9,7 @@ internal static class Registry {
     public static readonly RegistryKey ClassesRoot = new RegistryKey();
 }
 
-internal class RegistryKey {
+internal class RegistryKey : IDisposable {
     // The lines of /etc/mime.types, read once a process: each a type, then its extensions.
     static readonly String[][] types = File.ReadLines("/etc/mime.types")
         .Select(l => l.Split((char[])null, StringSplitOptions.RemoveEmptyEntries))
@@ -24,6 +24,8 @@ internal class RegistryKey {
     }
 
     public String[] GetSubKeyNames() => types.Select(f => f[0]).ToArray();
+
+    public void Dispose() { }
 
     public Object GetValue(String name) => name == "Extension" && type?.Length > 1 ? "." + type[1] : null;
 }}
